@@ -11,6 +11,7 @@ using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging;
 
 namespace Device
@@ -62,6 +63,14 @@ namespace Device
         public void Stop()
         {
             app.StopAsync().GetAwaiter().GetResult();
+        }
+
+        /// <summary>
+        /// Waits until the process is asked to stop (Ctrl+C or SIGTERM), then stops.
+        /// </summary>
+        public void WaitForShutdown()
+        {
+            app.WaitForShutdown();
         }
 
         private async Task Serve(HttpContext context)

@@ -2,7 +2,6 @@
 // answers from the data file (the shipped device.json by default) until stopped.
 using System;
 using System.IO;
-using System.Threading;
 
 namespace Device
 {
@@ -19,7 +18,7 @@ namespace Device
             DeviceServer server = new DeviceServer(args[0], dataFile);
             server.Start();
             Console.WriteLine("device stand-in listening on {0}", args[0]);
-            Thread.Sleep(Timeout.Infinite);
+            server.WaitForShutdown();
             return 0;
         }
     }
