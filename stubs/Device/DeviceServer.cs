@@ -107,9 +107,9 @@ namespace Device
                 {
                     sids.Remove(sid);
                 }
+                JsonNode reply = replies[path];
+                return reply == null ? Success : reply.ToJsonString();
             }
-            JsonNode reply = replies[path];
-            return reply == null ? Success : reply.ToJsonString();
         }
 
         /// <summary>
