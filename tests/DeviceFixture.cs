@@ -159,6 +159,21 @@ namespace Tests
         }
 
         /// <summary>
+        /// Enables each listed stream by its index and asserts that the body sent to the path holds
+        /// the listed stream, enabled.
+        /// </summary>
+        public void ResendsEachEnabled(JToken streams, Func<ushort, int> enableByIndex, string path)
+        {
+            for (ushort i = 0; i < streams.Count(); i++)
+            {
+                Assert.Equal(0, enableByIndex(i));
+                JObject listed = (JObject)streams[(int)i].DeepClone();
+                listed["enable"] = "true";
+                Resent(listed, Body(path));
+            }
+        }
+
+        /// <summary>
         /// Asserts that the body holds a JSON bool, not its text.
         /// </summary>
         public static void IsBool(bool expected, JToken sent)

@@ -59,13 +59,7 @@ namespace Tests
             MainProg main = device.Open();
             Assert.Equal(0, main.sTxLiveInfo());
             JToken streams = device.Reply("/api/tx/live-info")["streaming"];
-            for (ushort i = 0; i < streams.Count(); i++)
-            {
-                Assert.Equal(0, main.sTxLiveEnableByIndex(i, 1));
-                JObject listed = (JObject)streams[(int)i].DeepClone();
-                listed["enable"] = "true";
-                DeviceFixture.Resent(listed, device.Body("/api/tx/live-apply"));
-            }
+            device.ResendsEachEnabled(streams, index => main.sTxLiveEnableByIndex(index, 1), "/api/tx/live-apply");
 
             Assert.Equal(0, main.sTxLiveDel("12"));
             Assert.Equal(12, (int)device.Body("/api/tx/live-del")["uid"]);
@@ -185,13 +179,7 @@ namespace Tests
 
             // Each scheme's URL is rebuilt through its sMake…Url call from the parsed parts.
             JToken streams = device.Reply("/api/rx/live-info")["gst"];
-            for (ushort i = 0; i < streams.Count(); i++)
-            {
-                Assert.Equal(0, main.sRxLiveEnableByIndex(i, 1));
-                JObject listed = (JObject)streams[(int)i].DeepClone();
-                listed["enable"] = "true";
-                DeviceFixture.Resent(listed, device.Body("/api/rx/live-apply"));
-            }
+            device.ResendsEachEnabled(streams, index => main.sRxLiveEnableByIndex(index, 1), "/api/rx/live-apply");
 
             Assert.Equal(0, main.sRxLiveDel("11"));
             Assert.Equal(11, (int)device.Body("/api/rx/live-del")["uid"]);
