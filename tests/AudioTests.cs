@@ -98,6 +98,10 @@ namespace Tests
                     DeviceFixture.Carries(state["stream-" + side][i], streams, side, i);
                 }
             }
+
+            // The finalizer runs Dispose once more after the caller's own.
+            matrix.Dispose();
+            matrix.Dispose();
         }
 
         [Fact]

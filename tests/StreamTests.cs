@@ -1,6 +1,8 @@
 using System;
+using System.IO;
 using System.Linq;
 using CyneTo;
+using Device;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -133,6 +135,38 @@ namespace Tests
                 DeviceFixture.Carries(reply["discovery"][i], info.discovery[i]);
             }
             Assert.Equal(reply["discovery"].Count(), info.discoveryCount);
+
+            // The finalizer runs Dispose once more after the caller's own.
+            info.Dispose();
+            info.Dispose();
+        }
+
+        [Fact]
+        public void RxLiveInfoWithANonNumericOptionFailsAndIsCollected()
+        {
+            JObject data = (JObject)device.Data.DeepClone();
+            data["replies"]["/api/rx/live-info"]["gst"][0]["url"] = "rtsp://cam.example.com:554/live/main?mw-tcp-first=on";
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, data.ToString());
+            string address = "127.0.0.1:" + DeviceFixture.FreePort();
+            DeviceServer server = new DeviceServer(address, file);
+            server.Start();
+            try
+            {
+                MainProg main = device.Open(false);
+                main.pHostIp = address;
+                Assert.Equal(0, main.sLogin());
+                Assert.Equal((int)mwStatusEnum.progError, main.sRxLiveInfo());
+
+                // The finalizer clears the part of the list the constructor filled.
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+            }
+            finally
+            {
+                server.Stop();
+                File.Delete(file);
+            }
         }
 
         [Fact]

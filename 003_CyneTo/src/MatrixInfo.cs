@@ -58,7 +58,7 @@ namespace CyneTo
 
         public virtual void Dispose()
         {
-            for (ushort i = 0; i < itemCount; i++)
+            for (ushort i = 0; items != null && i < itemCount; i++)
             {
                 items[i] = null;
             }

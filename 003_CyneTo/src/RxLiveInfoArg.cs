@@ -549,11 +549,12 @@ namespace CyneTo
 
         /// <summary>
         /// Clears the references so the arrays can be collected. It walks gstCount and
-        /// discoveryCount entries, which match the array lengths set in the constructor.
+        /// discoveryCount entries, which match the array lengths set in the constructor, and stops
+        /// at an array already cleared or at the first gst entry a failed constructor left unset.
         /// </summary>
         public virtual void Dispose()
         {
-            for (ushort i = 0; i < gstCount; i++)
+            for (ushort i = 0; gst != null && i < gstCount && gst[i] != null; i++)
             {
                 gst[i].rtsp = null;
                 gst[i].rtmp = null;
@@ -566,7 +567,7 @@ namespace CyneTo
             }
             gst = null;
             ndiOptions = null;
-            for (ushort i = 0; i < discoveryCount; i++)
+            for (ushort i = 0; discovery != null && i < discoveryCount; i++)
             {
                 discovery[i] = null;
             }
