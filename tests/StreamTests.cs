@@ -62,6 +62,11 @@ namespace Tests
             Assert.Equal(0, main.sTxLiveInfo());
             JToken streams = device.Reply("/api/tx/live-info")["streaming"];
             device.ResendsEachEnabled(streams, index => main.sTxLiveEnableByIndex(index, 1), "/api/tx/live-apply");
+            Assert.Equal(0, main.sTxLiveRtspApply("9", 0, "n", "1", "128", "8554", "4", "k", 0, "u", "p", 0));
+            JObject off = device.Body("/api/tx/live-apply");
+            DeviceFixture.IsBool(false, off["enable"]);
+            DeviceFixture.IsBool(false, off["rtsp"]["enable-auth"]);
+            DeviceFixture.IsBool(false, off["rtsp"]["enable-logo"]);
 
             Assert.Equal(0, main.sTxLiveDel("12"));
             Assert.Equal(12, (int)device.Body("/api/tx/live-del")["uid"]);

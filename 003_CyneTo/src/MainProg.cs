@@ -486,7 +486,7 @@ namespace CyneTo
 
             var jsonSerializerSettings = new JsonSerializerSettings();
             jsonSerializerSettings.NullValueHandling = NullValueHandling.Ignore;
-            jsonSerializerSettings.DefaultValueHandling = DefaultValueHandling.Ignore;
+            jsonSerializerSettings.DefaultValueHandling = DefaultValueHandling.Include;
 
             try
             {
