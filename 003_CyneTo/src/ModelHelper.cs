@@ -679,8 +679,8 @@ namespace CyneTo
                     try
                     {
                         Crestron.SimplSharp.Net.Https.HttpsClient httpsClient = new Crestron.SimplSharp.Net.Https.HttpsClient();
-                        httpsClient.PeerVerification = false;
-                        httpsClient.HostVerification = false;
+                        httpsClient.PeerVerification = true;
+                        httpsClient.HostVerification = true;
                         Crestron.SimplSharp.Net.Https.HttpsClientRequest request = new Crestron.SimplSharp.Net.Https.HttpsClientRequest();
                         request.Url.Parse(httpUrl);
                         request.RequestType = Crestron.SimplSharp.Net.Https.RequestType.Get;
@@ -770,8 +770,8 @@ namespace CyneTo
                     try
                     {
                         Crestron.SimplSharp.Net.Https.HttpsClient httpsClient = new Crestron.SimplSharp.Net.Https.HttpsClient();
-                        httpsClient.PeerVerification = false;
-                        httpsClient.HostVerification = false;
+                        httpsClient.PeerVerification = true;
+                        httpsClient.HostVerification = true;
                         Crestron.SimplSharp.Net.Https.HttpsClientRequest request = new Crestron.SimplSharp.Net.Https.HttpsClientRequest();
                         request.Url.Parse(httpUrl);
                         request.RequestType = Crestron.SimplSharp.Net.Https.RequestType.Post;
