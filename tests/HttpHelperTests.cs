@@ -46,7 +46,7 @@ namespace Tests
         [Fact]
         public void UrlEncodeKeepsUnreservedCharactersAndEscapesTheRest()
         {
-            string text = "Stage 1/a&b=c?d:e-f_g.h~";
+            string text = "Stage 1/a&b=c?d:e-f_g.h~ Bühne 舞台";
             Assert.Equal(WebUtility.UrlEncode(text), HttpHelper.UrlEncode(text));
         }
     }

@@ -588,7 +588,7 @@ namespace CyneTo
         public static string UrlEncode(string url)
         {
             string us = "";
-            byte[] bstr = Encoding.ASCII.GetBytes(url);
+            byte[] bstr = Encoding.UTF8.GetBytes(url);
 
             for (int i = 0; i < bstr.Length; i++)
             {
