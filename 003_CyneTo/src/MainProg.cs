@@ -2437,6 +2437,12 @@ namespace CyneTo
         {
             if (txLiveInfoArg != null)
             {
+                if (index >= txLiveInfoArg.streamingCount)
+                {
+                    myLog.Error("------Error when invalid index");
+                    return -1;
+                }
+
                 if (txLiveInfoArg.streaming[index].type == "rtsp")
                 {
                     return sTxLiveRtspApply(txLiveInfoArg.streaming[index].uid, enable, txLiveInfoArg.streaming[index].name, txLiveInfoArg.streaming[index].streamNo, txLiveInfoArg.streaming[index].aacBitrateKbps, txLiveInfoArg.streaming[index].rtsp.bindPort, txLiveInfoArg.streaming[index].rtsp.maxClientNum, txLiveInfoArg.streaming[index].rtsp.key, txLiveInfoArg.streaming[index].rtsp.enableAuth, txLiveInfoArg.streaming[index].rtsp.username, txLiveInfoArg.streaming[index].rtsp.password, txLiveInfoArg.streaming[index].rtsp.enableLogo);
@@ -2889,6 +2895,12 @@ namespace CyneTo
         {
             if (rxLiveInfoArg != null)
             {
+                if (index >= rxLiveInfoArg.gstCount)
+                {
+                    myLog.Error("------Error when invalid index");
+                    return -1;
+                }
+
                 string url;
 
                 if (rxLiveInfoArg.gst[index].type == "rtsp")

@@ -920,9 +920,13 @@ namespace CyneTo
                 Dictionary<string, string> h = new Dictionary<string, string>();
                 foreach (string s in headerList)
                 {
+                    if (s.IndexOf(":") < 0)
+                    {
+                        continue;
+                    }
                     string t1 = s.Substring(0, s.IndexOf(":"));
                     string t2 = s.Substring(s.IndexOf(":") + 2, s.Length - s.IndexOf(":") - 2);
-                    h.Add(t1, t2);
+                    h[t1] = h.ContainsKey(t1) ? h[t1] + ", " + t2 : t2;
                 }
                 return h;
             }
