@@ -107,15 +107,15 @@ namespace UserModule_EVVIRENDX_DEVICEINFO
                 
             }
             
-        private object ENABLE_DEBUG_OnPush_0 ( Object __EventInfo__ ) 
+        private object ENABLE_DEBUG_OnChange_0 ( Object __EventInfo__ ) 
             { 
             Crestron.Logos.SplusObjects.SignalEventArgs __SignalEventArg__ = (Crestron.Logos.SplusObjects.SignalEventArgs)__EventInfo__;
             try
             {
                 SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
                 __context__.SourceCodeLine = 105;
-                // This runs only on a push, the rising edge of ENABLE_DEBUG. Releasing the input
-                // does not call it.
+                // This runs on each change of ENABLE_DEBUG, so a push turns debugging on and a
+                // release turns it off.
                 TALDEVAN . pDebugging = (ushort) ( ENABLE_DEBUG  .Value ) ; 
                 
                 
@@ -292,7 +292,7 @@ namespace UserModule_EVVIRENDX_DEVICEINFO
         
         // Each handler is attached only after all signals have been created and added to their
         // lists. This way no event can reach an input whose list entry is missing.
-        ENABLE_DEBUG.OnDigitalPush.Add( new InputChangeHandlerWrapper( ENABLE_DEBUG_OnPush_0, false ) );
+        ENABLE_DEBUG.OnDigitalChange.Add( new InputChangeHandlerWrapper( ENABLE_DEBUG_OnChange_0, false ) );
         DEVICE_INFO.OnDigitalPush.Add( new InputChangeHandlerWrapper( DEVICE_INFO_OnPush_1, false ) );
         COOKIE.OnSerialChange.Add( new InputChangeHandlerWrapper( COOKIE_OnChange_2, false ) );
         

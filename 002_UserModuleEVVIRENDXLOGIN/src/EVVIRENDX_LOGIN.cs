@@ -38,7 +38,7 @@ namespace UserModule_EVVIRENDX_LOGIN
         StringParameter USERNAME;
         StringParameter PASSWORD;
         SplusNVRAM _SplusNVRAM;
-        object ENABLE_DEBUG_OnPush_0(Object __EventInfo__)
+        object ENABLE_DEBUG_OnChange_0(Object __EventInfo__)
         
             { 
             SignalEventArgs __eventInfo__ = (SignalEventArgs)__EventInfo__;
@@ -48,8 +48,8 @@ namespace UserModule_EVVIRENDX_LOGIN
                 
                 
                 __context__.SourceCodeLine = 84;
-                // Runs only on a push, when the input is high, so this always writes 1; a release
-                // never clears debugging here.
+                // Runs on each change of the input, so a push turns debugging on and a release
+                // turns it off.
                 MAGEWELL . pDebugging = (ushort) ( ENABLE_DEBUG  .Value  ) ; 
                 
             }
@@ -117,7 +117,7 @@ public override object FunctionMain (object __obj__)
         Functions.Delay ( (int) ( 100 ) ) ; 
         __context__.SourceCodeLine = 101;
         // Debugging is always on after startup regardless of the ENABLE_DEBUG input; only a later
-        // push of that input changes it.
+        // change of that input changes it.
         MAGEWELL . pDebugging = (ushort) ( 1 ) ; 
         __context__.SourceCodeLine = 103;
         // The parameters are copied once at startup, so a sign-in before this point would run with
@@ -165,8 +165,9 @@ public override void LogosSplusInitialize()
     m_ParameterList.Add( PASSWORD__Parameter__, PASSWORD );
     
     
-    // Each handler is attached to the rising edge only; releases of these inputs do nothing.
-    ENABLE_DEBUG.OnDigitalPush.Add( new InputChangeHandlerWrapper( ENABLE_DEBUG_OnPush_0, false ) );
+    // ENABLE_DEBUG's handler runs on each change; the others on the rising edge only, so
+    // releases of LOGIN and LOGOUT do nothing.
+    ENABLE_DEBUG.OnDigitalChange.Add( new InputChangeHandlerWrapper( ENABLE_DEBUG_OnChange_0, false ) );
     LOGIN.OnDigitalPush.Add( new InputChangeHandlerWrapper( LOGIN_OnPush_1, false ) );
     LOGOUT.OnDigitalPush.Add( new InputChangeHandlerWrapper( LOGOUT_OnPush_2, false ) );
     

@@ -46,23 +46,29 @@ namespace Crestron.Logos.SplusObjects
     public class DigitalInput
     {
         public readonly List<InputChangeHandlerWrapper> OnDigitalPush = new List<InputChangeHandlerWrapper>();
+        public readonly List<InputChangeHandlerWrapper> OnDigitalChange = new List<InputChangeHandlerWrapper>();
 
         public DigitalInput(uint index, SplusObject owner) { }
 
         public ushort Value { get; private set; }
 
         /// <summary>
-        /// The host drives the input high, then runs its push handlers.
+        /// The host drives the input high, then runs its change and push handlers.
         /// </summary>
         public void Push()
         {
             Value = 1;
+            InputChangeHandlerWrapper.RunAll(OnDigitalChange);
             InputChangeHandlerWrapper.RunAll(OnDigitalPush);
         }
 
+        /// <summary>
+        /// The host drives the input low, then runs its change handlers.
+        /// </summary>
         public void Release()
         {
             Value = 0;
+            InputChangeHandlerWrapper.RunAll(OnDigitalChange);
         }
     }
 
