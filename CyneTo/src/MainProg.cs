@@ -450,7 +450,7 @@ namespace CyneTo
 
                 if (retStr != null)
                 {
-                    RetStructTxLivelInfo ret = JsonConvert.DeserializeObject<RetStructTxLivelInfo>(retStr);
+                    RetStructTxLiveInfo ret = JsonConvert.DeserializeObject<RetStructTxLiveInfo>(retStr);
                     if (ret != null)
                     {
                         if (ret.status == 0)
@@ -954,7 +954,7 @@ namespace CyneTo
 
                 if (retStr != null)
                 {
-                    RetStructRxLivelInfo ret = JsonConvert.DeserializeObject<RetStructRxLivelInfo>(retStr);
+                    RetStructRxLiveInfo ret = JsonConvert.DeserializeObject<RetStructRxLiveInfo>(retStr);
                     if (ret != null)
                     {
                         if (ret.status == 0)

@@ -512,7 +512,7 @@ namespace CyneTo
         /// is taken from stru.streamingCount, not from the length of stru.streaming, so that array
         /// must hold at least that many items (up to the cap) or indexing throws.
         /// </summary>
-        public TxLiveInfoArg(RetStructTxLivelInfo stru) : base()
+        public TxLiveInfoArg(RetStructTxLiveInfo stru) : base()
         {
             streamNoMax = stru.streamNoMax;
             streamingCountMax = stru.streamingCountMax;

@@ -578,7 +578,7 @@ namespace CyneTo
         /// Builds the event data from a parsed status reply. The stream count is clamped to
         /// gstCountMax, so reply entries beyond the maximum are not copied.
         /// </summary>
-        public RxLiveInfoArg(RetStructRxLivelInfo stru)
+        public RxLiveInfoArg(RetStructRxLiveInfo stru)
         {
             streamNoMax = stru.streamNoMax;
             bufferDurationMin = stru.bufferDurationMin;

@@ -392,10 +392,10 @@ namespace CyneTo
     }
 
     /// <summary>
-    /// Same reply shape as RetStructRxLivelInfo, but the active streams are listed under streaming
+    /// Same reply shape as RetStructRxLiveInfo, but the active streams are listed under streaming
     /// instead of gst.
     /// </summary>
-    public class RetStructTxLivelInfo : RetStruct
+    public class RetStructTxLiveInfo : RetStruct
     {
         [JsonProperty(PropertyName = "stream-no-max")]
         public ushort streamNoMax;
@@ -626,7 +626,7 @@ namespace CyneTo
         public string ndiUrl;
     }
 
-    public class RetStructRxLivelInfo : RetStruct
+    public class RetStructRxLiveInfo : RetStruct
     {
         [JsonProperty(PropertyName = "stream-no-max")]
         public ushort streamNoMax;
@@ -770,10 +770,7 @@ namespace CyneTo
         public string channelNum;
     }
 
-    /// <summary>
-    /// The class name is used as it stands; it maps the uac-rx object.
-    /// </summary>
-    public class UaxRx
+    public class UacRx
     {
         [JsonProperty(PropertyName = "channel-num")]
         public string channelNum;
@@ -806,7 +803,7 @@ namespace CyneTo
         public UacTx uacTx;
 
         [JsonProperty(PropertyName = "uac-rx")]
-        public UaxRx uacRx;
+        public UacRx uacRx;
 
         [JsonProperty(PropertyName = "stream-tx")]
         public List<StreamItem> streamTx;
