@@ -3844,16 +3844,7 @@ namespace CyneTo
                     { "Cookie", "sid=" + apiCookie + ";userId=" + username },
                 };
                 
-                string retStr = trigHttpPost(method, body, myHeader);
-
-                if (retStr != null)
-                {
-                    return retStr;
-                }
-                else
-                {
-                    return null;
-                }
+                return trigHttpPost(method, body, myHeader);
             }
             catch (Exception e)
             {
@@ -3866,12 +3857,9 @@ namespace CyneTo
         {
             try
             {
-                string ret;
                 string url = string.Format("http://{0}{1}", hostIp, method);
 
-                ret = HttpHelper.HttpPost(url, body, headers);
-
-                return ret;
+                return HttpHelper.HttpPost(url, body, headers);
             }
             catch (Exception e)
             {
@@ -3887,8 +3875,7 @@ namespace CyneTo
 
         public SimplSharpString sGetApiCookie()
         {
-            SimplSharpString strTx = apiCookie;
-            return strTx;
+            return apiCookie;
         }
 
         public void sSetApiCookie(SimplSharpString cookie)
