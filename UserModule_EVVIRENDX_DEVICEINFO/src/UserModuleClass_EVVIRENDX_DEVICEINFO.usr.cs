@@ -74,31 +74,31 @@ namespace UserModule_EVVIRENDX_DEVICEINFO
                     __context__.SourceCodeLine = 87;
                     BUILD_TIME_OUTPUT  .UpdateValue ( ARG . buildTime  ) ; 
                     __context__.SourceCodeLine = 89;
-                    // The feature fields are cast to ushort for the digital outputs. A nonzero
-                    // value drives the output high and zero drives it low.
-                    SUPPORT_USBC_NAME_OUTPUT  .Value = (ushort) ( ARG.supportUsbcName ) ; 
+                    // Each feature field drives its digital output: a nonzero value drives it high
+                    // and zero drives it low.
+                    SUPPORT_USBC_NAME_OUTPUT  .Value = ARG.supportUsbcName ; 
                     __context__.SourceCodeLine = 90;
-                    SUPPORT_TIME_ZONE_OUTPUT  .Value = (ushort) ( ARG.supportTimezone ) ; 
+                    SUPPORT_TIME_ZONE_OUTPUT  .Value = ARG.supportTimezone ; 
                     __context__.SourceCodeLine = 91;
-                    SUPPORT_NTP_OUTPUT  .Value = (ushort) ( ARG.supportNtp ) ; 
+                    SUPPORT_NTP_OUTPUT  .Value = ARG.supportNtp ; 
                     __context__.SourceCodeLine = 92;
-                    SUPPORT_4G_OUTPUT  .Value = (ushort) ( ARG.support4G ) ; 
+                    SUPPORT_4G_OUTPUT  .Value = ARG.support4G ; 
                     __context__.SourceCodeLine = 93;
-                    SUPPORT_STATION_OUTPUT  .Value = (ushort) ( ARG.supportStation ) ; 
+                    SUPPORT_STATION_OUTPUT  .Value = ARG.supportStation ; 
                     __context__.SourceCodeLine = 94;
-                    SUPPORT_AP_OUTPUT  .Value = (ushort) ( ARG.supportAp ) ; 
+                    SUPPORT_AP_OUTPUT  .Value = ARG.supportAp ; 
                     __context__.SourceCodeLine = 95;
-                    SUPPORT_ONLINE_UPGRADE_OUTPUT  .Value = (ushort) ( ARG.supportOnlineUpgrade ) ; 
+                    SUPPORT_ONLINE_UPGRADE_OUTPUT  .Value = ARG.supportOnlineUpgrade ; 
                     __context__.SourceCodeLine = 96;
-                    SUPPORT_SC_CONTROL_OUTPUT  .Value = (ushort) ( ARG.supportScControl ) ; 
+                    SUPPORT_SC_CONTROL_OUTPUT  .Value = ARG.supportScControl ; 
                     __context__.SourceCodeLine = 97;
-                    SUPPORT_IF_PRIO_OUTPUT  .Value = (ushort) ( ARG.supportIfPrio ) ; 
+                    SUPPORT_IF_PRIO_OUTPUT  .Value = ARG.supportIfPrio ; 
                     __context__.SourceCodeLine = 98;
-                    SUPPORT_USB_NCM_OUTPUT  .Value = (ushort) ( ARG.supportUsbNcm ) ; 
+                    SUPPORT_USB_NCM_OUTPUT  .Value = ARG.supportUsbNcm ; 
                     __context__.SourceCodeLine = 99;
-                    SUPPORT_WIFI_MUTEX_OUTPUT  .Value = (ushort) ( ARG.supportWifiMutex ) ; 
+                    SUPPORT_WIFI_MUTEX_OUTPUT  .Value = ARG.supportWifiMutex ; 
                     __context__.SourceCodeLine = 100;
-                    SUPPORT_IPV6_OUTPUT  .Value = (ushort) ( ARG.supportIpv6 ) ; 
+                    SUPPORT_IPV6_OUTPUT  .Value = ARG.supportIpv6 ; 
                     
                     
                 }
@@ -175,10 +175,10 @@ namespace UserModule_EVVIRENDX_DEVICEINFO
             // this function reaches the callback registration below, a DEVICE_INFO push calls
             // sDeviceInfo with no host address and no callback set. Any values that come back
             // during that time are never copied to the outputs.
-            Functions.Delay (  (int) ( 100 ) ) ; 
+            Functions.Delay ( 100 ) ; 
             __context__.SourceCodeLine = 121;
             // Debug output is switched on at startup, whatever the state of ENABLE_DEBUG.
-            TALDEVAN . pDebugging = (ushort) ( 1 ) ; 
+            TALDEVAN . pDebugging = 1 ; 
             __context__.SourceCodeLine = 123;
             // HOSTIP is a module parameter and is read only once, here. The library uses this
             // address for every later request.

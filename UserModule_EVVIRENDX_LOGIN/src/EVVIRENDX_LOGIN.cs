@@ -114,11 +114,11 @@ public override object FunctionMain (object __obj__)
         __context__.SourceCodeLine = 99;
         // The 100 here is in hundredths of a second, so this waits one second before the device
         // object is configured.
-        Functions.Delay ( (int) ( 100 ) ) ; 
+        Functions.Delay ( 100 ) ; 
         __context__.SourceCodeLine = 101;
         // Debugging is always on after startup regardless of the ENABLE_DEBUG input; only a later
         // change of that input changes it.
-        MAGEWELL . pDebugging = (ushort) ( 1 ) ; 
+        MAGEWELL . pDebugging = 1 ; 
         __context__.SourceCodeLine = 103;
         // The parameters are copied once at startup, so a sign-in before this point would run with
         // no host, user name or password set.
@@ -224,7 +224,7 @@ public class __CEvent__ : CEvent
 	{
 		// Converts the bool results to 1 or 0 because SIMPL+ callers work with integers rather
 		// than bool.
-		return (base.Reset() == true) ? (ushort) 1 : (ushort) 0;
+		return (base.Reset() == true) ? 1 : 0;
 	}
 	
 	/// <summary>
@@ -232,7 +232,7 @@ public class __CEvent__ : CEvent
 	/// </summary>
 	public new int Set()
 	{
-		return (base.Set() == true) ? (ushort) 1 : (ushort) 0;
+		return (base.Set() == true) ? 1 : 0;
 	}
 	
 	/// <summary>
@@ -240,7 +240,7 @@ public class __CEvent__ : CEvent
 	/// </summary>
 	public new int Wait( int timeOutInMs )
 	{
-		return (base.Wait( timeOutInMs ) == true) ? (ushort) 1 : (ushort) 0;
+		return (base.Wait( timeOutInMs ) == true) ? 1 : 0;
 	}
 	
 	
@@ -274,7 +274,7 @@ public class __CMutex__ : CMutex
 	/// </summary>
 	public new int WaitForMutex()
 	{
-		return (base.WaitForMutex() == true) ? (ushort) 1 : (ushort) 0;
+		return (base.WaitForMutex() == true) ? 1 : 0;
 	}
 	
 	
