@@ -587,31 +587,31 @@ namespace CyneTo
 
         public static string UrlEncode(string url)
         {
-            string us = "";
+            string encoded = "";
             byte[] bstr = Encoding.UTF8.GetBytes(url);
 
             for (int i = 0; i < bstr.Length; i++)
             {
                 if (' ' == bstr[i])
                 {
-                    us += "+";
+                    encoded += "+";
                 }
                 else
                 {
                     if ('-' == bstr[i] || '.' == bstr[i] || '_' == bstr[i] || ('0' <= bstr[i] && bstr[i] <= '9')
                         || ('A' <= bstr[i] && bstr[i] <= 'Z') || ('a' <= bstr[i] && bstr[i] <= 'z'))
                     {
-                        us += (char)bstr[i];
+                        encoded += (char)bstr[i];
                     }
                     else
                     {
-                        us += '%';
-                        us += hexCharArray[bstr[i] >> 4];
-                        us += hexCharArray[bstr[i] & 0xf];
+                        encoded += '%';
+                        encoded += hexCharArray[bstr[i] >> 4];
+                        encoded += hexCharArray[bstr[i] & 0xf];
                     }
                 }
             }
-            return us;
+            return encoded;
         }
         #endregion
 
@@ -924,9 +924,9 @@ namespace CyneTo
                     {
                         continue;
                     }
-                    string t1 = s.Substring(0, s.IndexOf(":"));
-                    string t2 = s.Substring(s.IndexOf(":") + 2, s.Length - s.IndexOf(":") - 2);
-                    h[t1] = h.ContainsKey(t1) ? h[t1] + ", " + t2 : t2;
+                    string name = s.Substring(0, s.IndexOf(":"));
+                    string value = s.Substring(s.IndexOf(":") + 2, s.Length - s.IndexOf(":") - 2);
+                    h[name] = h.ContainsKey(name) ? h[name] + ", " + value : value;
                 }
                 return h;
             }
